@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class randomSpawn : MonoBehaviour {
+	public float spawnTimer;
+	public float spawnSpeed;
+	Vector3 intialPosition,targetPosition;
+	float startingDelay;
+	float speed;
+	float startTime;
+
+	/// <summary>
+	/// The object drops from one unit above its placed position. The lerp clamps at 1, so it
+	/// settles after 1/speed seconds.
+	/// </summary>
+	void Awake(){
+		intialPosition = transform.position + new Vector3(0.0f,1.0f,0.0f);
+
+		targetPosition = transform.position;
+		startingDelay = Random.Range(0.0f,spawnTimer);
+		speed = Random.Range(spawnSpeed/2.0f,spawnSpeed);
+
+		startTime = Time.time;
+	}
+	void Update(){
+		transform.position = Vector3.Lerp(intialPosition,targetPosition,(Time.time - startTime) * speed);
+	}
+}
