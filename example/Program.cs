@@ -48,7 +48,8 @@ public static class Program {
 				var s = Make("Building",town.transform,p).AddComponent<BuildingSpawner>();
 				s.maxDelay = s.speed = 1;
 				s.buildingHeight = 2;
-				if(s.randomize = town == a.city){
+				s.randomize = town == a.city;
+				if(s.randomize){
 					s.heatColor = [new(0,0,1),new(0,1,0),new(1,1,0),new(1,0,0)];
 					s.gameObject.AddComponent<BoxCollider>();
 					Make("Roof",s.transform,p).AddComponent<SpriteRenderer>();
