@@ -9,8 +9,8 @@ public class randomSpawn : MonoBehaviour {
 	float startTime;
 
 	/// <summary>
-	/// The object drops from one unit above its placed position. The lerp clamps at 1, so it
-	/// settles after 1/speed seconds.
+	/// The object drops from one unit above its placed position after a random delay. The lerp
+	/// clamps at 1, so it settles 1/speed seconds later.
 	/// </summary>
 	void Awake(){
 		intialPosition = transform.position + new Vector3(0.0f,1.0f,0.0f);
@@ -19,7 +19,7 @@ public class randomSpawn : MonoBehaviour {
 		startingDelay = Random.Range(0.0f,spawnTimer);
 		speed = Random.Range(spawnSpeed/2.0f,spawnSpeed);
 
-		startTime = Time.time;
+		startTime = Time.time + startingDelay;
 	}
 	void Update(){
 		transform.position = Vector3.Lerp(intialPosition,targetPosition,(Time.time - startTime) * speed);
