@@ -23,9 +23,9 @@ public class AnimationManager : MonoBehaviour {
 		yield return new WaitForSeconds(1.0f);
 		heading.gameObject.SetActive(false);
 		// Roads are placed before buildings so the buildings appear on top of the ground layout.
-		GameObject sr = Instantiate(kachhaRoad,Vector3.zero,Quaternion.identity) as GameObject;
+		GameObject sr = Instantiate(kachhaRoad,Vector3.zero,Quaternion.identity);
 		yield return new WaitForSeconds(0.5f);
-		GameObject s = Instantiate(slum,Vector3.zero,Quaternion.identity) as GameObject;
+		GameObject s = Instantiate(slum,Vector3.zero,Quaternion.identity);
 		yield return new WaitForSeconds(2.0f);
 		info.text = "SLUMS";
 		yield return new WaitForSeconds(5.0f);
@@ -33,9 +33,9 @@ public class AnimationManager : MonoBehaviour {
 		Destroy(s);
 		info.text = string.Empty;
 		yield return new WaitForSeconds(1.0f);
-		GameObject cr = Instantiate(pakkaRoad,Vector3.zero,Quaternion.identity) as GameObject;
+		GameObject cr = Instantiate(pakkaRoad,Vector3.zero,Quaternion.identity);
 		yield return new WaitForSeconds(0.5f);
-		GameObject c = Instantiate(city,Vector3.zero,Quaternion.identity) as GameObject;
+		GameObject c = Instantiate(city,Vector3.zero,Quaternion.identity);
 		yield return new WaitForSeconds(2.0f);
 		info.text = "SMART CITY";
 		yield return new WaitForSeconds(5.0f);

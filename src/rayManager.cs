@@ -19,7 +19,7 @@ public class RayManager : MonoBehaviour {
 		line.SetPosition(0,ray.origin);
 		while(rayLength < 200){
 		    RaycastHit hit;
-		    if(Physics.Raycast(ray,out hit,(float)rayLength)){
+		    if(Physics.Raycast(ray,out hit,rayLength)){
 				line.SetPosition(1,hit.point);
 			}
 			else{

@@ -47,8 +47,8 @@ public static class Random {
 public class Object {
 	public string name;
 
-	public static Object Instantiate(Object original,Vector3 position,Quaternion rotation){
-		var copy = Copy((GameObject)original,null);
+	public static GameObject Instantiate(GameObject original,Vector3 position,Quaternion rotation){
+		var copy = Copy(original,null);
 		copy.name += "(Clone)";
 		copy.transform.position = position;
 		copy.transform.eulerAngles = rotation.eulerAngles;
