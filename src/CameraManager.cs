@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CameraManager : MonoBehaviour {
-	Vector3 intialPosition,intitalRotation,topviewPosition,topviewAngle;
+	Vector3 initialPosition,initialRotation,topviewPosition,topviewAngle;
 	Vector3 targetRotation,targetPosition;
 	bool rotateCamera,enableRotation,enableMovement;
 	float lerpSpeed = 10.0f;
@@ -12,8 +12,8 @@ public class CameraManager : MonoBehaviour {
 	/// straight-down view from (0,10,0).
 	/// </summary>
 	void Awake(){
-		intialPosition = transform.position;
-		intitalRotation = transform.eulerAngles;
+		initialPosition = transform.position;
+		initialRotation = transform.eulerAngles;
 		topviewPosition = new Vector3(0.0f,10.0f,0.0f);
 		topviewAngle = new Vector3(90.0f,0.0f,0.0f);
 		rotateCamera = true;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class randomSpawn : MonoBehaviour {
 	public float spawnTimer;
 	public float spawnSpeed;
-	Vector3 intialPosition,targetPosition;
+	Vector3 initialPosition,targetPosition;
 	float startingDelay;
 	float speed;
 	float startTime;
@@ -13,7 +13,7 @@ public class randomSpawn : MonoBehaviour {
 	/// clamps at 1, so it settles 1/speed seconds later.
 	/// </summary>
 	void Awake(){
-		intialPosition = transform.position + new Vector3(0.0f,1.0f,0.0f);
+		initialPosition = transform.position + new Vector3(0.0f,1.0f,0.0f);
 
 		targetPosition = transform.position;
 		startingDelay = Random.Range(0.0f,spawnTimer);
@@ -22,6 +22,6 @@ public class randomSpawn : MonoBehaviour {
 		startTime = Time.time + startingDelay;
 	}
 	void Update(){
-		transform.position = Vector3.Lerp(intialPosition,targetPosition,(Time.time - startTime) * speed);
+		transform.position = Vector3.Lerp(initialPosition,targetPosition,(Time.time - startTime) * speed);
 	}
 }
