@@ -13,7 +13,7 @@ public class randomSpawn : MonoBehaviour {
 	/// clamps at 1, so it settles 1/speed seconds later.
 	/// </summary>
 	void Awake(){
-		initialPosition = transform.position + new Vector3(0.0f,1.0f,0.0f);
+		initialPosition = transform.position + Vector3.up;
 
 		targetPosition = transform.position;
 		startingDelay = Random.Range(0.0f,spawnTimer);
